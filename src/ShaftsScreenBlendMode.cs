@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Screen is 0, so an unset field means Screen.
+/// </summary>
+[Serializable]
+public enum ShaftsScreenBlendMode
+{
+    Screen,
+    Add,
+}
