@@ -78,12 +78,12 @@ public class TerrainSurface : MonoBehaviour
         }
         if (n == 1)
         {
-            this.audioClip = this.stepGrass[UnityEngine.Random.Range(0, this.stepGrass.Length)];
+            this.audioClip = this.stepWood[UnityEngine.Random.Range(0, this.stepWood.Length)];
 
         }
         if (n == 2)
         {
-            this.audioClip = this.stepGrass[UnityEngine.Random.Range(0, this.stepGrass.Length)];
+            this.audioClip = this.stepConcrete[UnityEngine.Random.Range(0, this.stepConcrete.Length)];
 
         }
         if (n == 3)
@@ -185,7 +185,7 @@ public class TerrainSurface : MonoBehaviour
         this.delayBetweenSteps = 0.45F;
         this.audioStepLength = 0.6F;
         this.walkingSpeed = 0.45F;
-        this.runningSpeed = 0.9F;
+        this.runningSpeed = 0.225F;
         this.footAudioRandomness = 0.1F;
         this.soundEffectPitchRandomness = 0.05F;
     }

@@ -21,6 +21,8 @@ public class TerrainSurfaceTests
         TerrainSurface surface = walker.AddComponent<TerrainSurface>();
         surface.audioSource = walker.AddComponent<AudioSource>();
         surface.stepGrass = new[] { new AudioClip { name = "grass1" } };
+        surface.stepWood = new[] { new AudioClip { name = "wood1" } };
+        surface.stepConcrete = new[] { new AudioClip { name = "concrete1" } };
         return surface;
     }
 
@@ -34,13 +36,16 @@ public class TerrainSurfaceTests
         Assert.Equal(layer, TerrainSurface.GetMainTexture(new Vector3(x, 0, z)));
     }
 
-    [Fact]
-    public void WalkingPlaysStepsOnTheOneAudioSource()
+    [Theory]
+    [InlineData(160, 110, "grass1")]
+    [InlineData(110, 110, "wood1")]
+    [InlineData(110, 160, "concrete1")]
+    public void WalkingPlaysTheMainTexturesStepsOnTheOneAudioSource(float x, float z, string clip)
     {
-        Walker();
+        Walker().transform.position = new Vector3(x, 0, z);
         string[] played = FootstepsTests.Played(() => FootstepsTests.Walk(10, KeyCode.W));
         Assert.Equal(2, played.Length);
-        Assert.All(played, line => Assert.StartsWith("Walker plays grass1", line));
+        Assert.All(played, line => Assert.StartsWith("Walker plays " + clip, line));
     }
 
     [Fact]
