@@ -42,13 +42,11 @@ public class Footsteps : MonoBehaviour
     public virtual IEnumerator Start()
     {
         UnityEngine.Ray ray1 = Camera.main.ScreenPointToRay(Input.mousePosition);
-        UnityEngine.AudioSource rac = null;
-        UnityEngine.AudioSource rav = null;
         // Needs at least two AudioSources on this object so that consecutive steps can overlap.
         // The first two found are used.
-        Component[] _source = GetComponents(typeof(UnityEngine.AudioSource));
-        rac = ((UnityEngine.AudioSource)(_source[0]));
-        rav = ((UnityEngine.AudioSource)(_source[1]));
+        Component[] sources = GetComponents(typeof(UnityEngine.AudioSource));
+        UnityEngine.AudioSource firstSource = (UnityEngine.AudioSource)sources[0];
+        UnityEngine.AudioSource secondSource = (UnityEngine.AudioSource)sources[1];
         while (true)
         {
             // isPlayerWalking counts the seconds a move key has been held, so taps shorter than
@@ -58,12 +56,12 @@ public class Footsteps : MonoBehaviour
                 yield return new UnityEngine.WaitForSeconds(this.delayBeforeSteps);
                 // Int Random.Range excludes the max, so any index it returns is valid. The clip
                 // array must not be empty.
-                rac.clip = this.stepGrass[UnityEngine.Random.Range(0, this.stepGrass.Length)];
+                firstSource.clip = this.stepGrass[UnityEngine.Random.Range(0, this.stepGrass.Length)];
                 // With randomness 0.1 the volume falls between 0.3 and 0.5; pitch likewise falls
                 // between 0.95 and 1.05.
-                rac.volume = UnityEngine.Random.Range((0.4F - this.footAudioRandomness), (0.4F + this.footAudioRandomness));
-                rac.pitch = UnityEngine.Random.Range((1F - this.soundEffectPitchRandomness), (1F + this.soundEffectPitchRandomness));
-                rac.Play();
+                firstSource.volume = UnityEngine.Random.Range((0.4F - this.footAudioRandomness), (0.4F + this.footAudioRandomness));
+                firstSource.pitch = UnityEngine.Random.Range((1F - this.soundEffectPitchRandomness), (1F + this.soundEffectPitchRandomness));
+                firstSource.Play();
                 // An exact compare works because Update writes a literal 0 on release. Stopping
                 // here skips the second step.
                 if (0 == this.isPlayerWalking)
@@ -72,10 +70,10 @@ public class Footsteps : MonoBehaviour
                     continue;
                 }
                 yield return new UnityEngine.WaitForSeconds(this.delayBetweenSteps);
-                rav.clip = this.stepGrass[UnityEngine.Random.Range(0, this.stepGrass.Length)];
-                rav.volume = UnityEngine.Random.Range((0.4F - this.footAudioRandomness), (0.4F + this.footAudioRandomness));
-                rav.pitch = UnityEngine.Random.Range((1F - this.soundEffectPitchRandomness), (1F + this.soundEffectPitchRandomness));
-                rav.Play();
+                secondSource.clip = this.stepGrass[UnityEngine.Random.Range(0, this.stepGrass.Length)];
+                secondSource.volume = UnityEngine.Random.Range((0.4F - this.footAudioRandomness), (0.4F + this.footAudioRandomness));
+                secondSource.pitch = UnityEngine.Random.Range((1F - this.soundEffectPitchRandomness), (1F + this.soundEffectPitchRandomness));
+                secondSource.Play();
                 yield return new UnityEngine.WaitForSeconds(this.audioStepLength);
                 if (0 == this.isPlayerWalking)
                 {
@@ -87,20 +85,20 @@ public class Footsteps : MonoBehaviour
                 if ((this.isPlayerWalking >= 0.2F) && (this.groundType == 2))
                 {
                     yield return new UnityEngine.WaitForSeconds(this.delayBeforeSteps);
-                    rac.clip = this.stepWood[UnityEngine.Random.Range(0, this.stepWood.Length)];
-                    rac.volume = UnityEngine.Random.Range((0.4F - this.footAudioRandomness), (0.4F + this.footAudioRandomness));
-                    rac.pitch = UnityEngine.Random.Range((1F - this.soundEffectPitchRandomness), (1F + this.soundEffectPitchRandomness));
-                    rac.Play();
+                    firstSource.clip = this.stepWood[UnityEngine.Random.Range(0, this.stepWood.Length)];
+                    firstSource.volume = UnityEngine.Random.Range((0.4F - this.footAudioRandomness), (0.4F + this.footAudioRandomness));
+                    firstSource.pitch = UnityEngine.Random.Range((1F - this.soundEffectPitchRandomness), (1F + this.soundEffectPitchRandomness));
+                    firstSource.Play();
                     if (0 == this.isPlayerWalking)
                     {
                         yield return null;
                         continue;
                     }
                     yield return new UnityEngine.WaitForSeconds(this.delayBetweenSteps);
-                    rav.clip = this.stepWood[UnityEngine.Random.Range(0, this.stepWood.Length)];
-                    rav.volume = UnityEngine.Random.Range((0.4F - this.footAudioRandomness), (0.4F + this.footAudioRandomness));
-                    rav.pitch = UnityEngine.Random.Range((1F - this.soundEffectPitchRandomness), (1F + this.soundEffectPitchRandomness));
-                    rav.Play();
+                    secondSource.clip = this.stepWood[UnityEngine.Random.Range(0, this.stepWood.Length)];
+                    secondSource.volume = UnityEngine.Random.Range((0.4F - this.footAudioRandomness), (0.4F + this.footAudioRandomness));
+                    secondSource.pitch = UnityEngine.Random.Range((1F - this.soundEffectPitchRandomness), (1F + this.soundEffectPitchRandomness));
+                    secondSource.Play();
                     yield return new UnityEngine.WaitForSeconds(this.audioStepLength);
                     if (0 == this.isPlayerWalking)
                     {
@@ -116,20 +114,20 @@ public class Footsteps : MonoBehaviour
                         continue;
                     }
                     yield return new UnityEngine.WaitForSeconds(this.delayBeforeSteps);
-                    rac.clip = this.stepConcrete[UnityEngine.Random.Range(0, this.stepConcrete.Length)];
-                    rac.volume = UnityEngine.Random.Range((0.4F - this.footAudioRandomness), (0.4F + this.footAudioRandomness));
-                    rac.pitch = UnityEngine.Random.Range((1F - this.soundEffectPitchRandomness), (1F + this.soundEffectPitchRandomness));
-                    rac.Play();
+                    firstSource.clip = this.stepConcrete[UnityEngine.Random.Range(0, this.stepConcrete.Length)];
+                    firstSource.volume = UnityEngine.Random.Range((0.4F - this.footAudioRandomness), (0.4F + this.footAudioRandomness));
+                    firstSource.pitch = UnityEngine.Random.Range((1F - this.soundEffectPitchRandomness), (1F + this.soundEffectPitchRandomness));
+                    firstSource.Play();
                     if (0 == this.isPlayerWalking)
                     {
                         yield return null;
                         continue;
                     }
                     yield return new UnityEngine.WaitForSeconds(this.delayBetweenSteps);
-                    rav.clip = this.stepConcrete[UnityEngine.Random.Range(0, this.stepConcrete.Length)];
-                    rav.volume = UnityEngine.Random.Range((0.4F - this.footAudioRandomness), (0.4F + this.footAudioRandomness));
-                    rav.pitch = UnityEngine.Random.Range((1F - this.soundEffectPitchRandomness), (1F + this.soundEffectPitchRandomness));
-                    rav.Play();
+                    secondSource.clip = this.stepConcrete[UnityEngine.Random.Range(0, this.stepConcrete.Length)];
+                    secondSource.volume = UnityEngine.Random.Range((0.4F - this.footAudioRandomness), (0.4F + this.footAudioRandomness));
+                    secondSource.pitch = UnityEngine.Random.Range((1F - this.soundEffectPitchRandomness), (1F + this.soundEffectPitchRandomness));
+                    secondSource.Play();
                     yield return new UnityEngine.WaitForSeconds(this.audioStepLength);
                     if (0 == this.isPlayerWalking)
                     {
