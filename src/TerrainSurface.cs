@@ -53,16 +53,16 @@ public class TerrainSurface : MonoBehaviour
     {
         float[] mix = GetTextureMix(worldPos);
         float maxMix = 0;
-        int nd = 0;
+        int n = 0;
         int mixIndex = 0;
-        while (nd < mix.Length)
+        while (n < mix.Length)
         {
-            if (mix[nd] > maxMix)
+            if (mix[n] > maxMix)
             {
-                mixIndex = nd;
-                maxMix = mix[nd];
+                mixIndex = n;
+                maxMix = mix[n];
             }
-            nd++;
+            n++;
         }
         return mixIndex;
     }
